@@ -201,7 +201,7 @@ public class CCdnManager
         }
         else if (nStore == 4)
         {
-            strStoreFileName = strDataFolderPath + m_strTaiwanStoreHeader + m_strServerListFileName + strFlatform;
+            strStoreFileName = strDataFolderPath + "DEV_" + m_strServerListFileName + strFlatform;
         }
         else if (nStore == 5)
         {

@@ -69,6 +69,25 @@ public class JobTests : DataFilesFolder
     }
 
     [Fact]
+    public void J4_ExportsEachStoreItsOwnServerList()
+    {
+        Write("ServerListData.txt", ServerList);
+        m_Manager.Load_ServerListData(-1, ".txt");
+        m_Manager.CreateServerListInpectFile(3);
+        m_Manager.CreateServerListInpectFile(4);
+        m_Manager.CreateServerListInpectFile(5);
+
+        CCdnManager pLoader = new CCdnManager();
+        pLoader.Load_ServerListData(3, ".txt");
+        Assert.Equal(new[] { "Live1", "Live2" }, Names(pLoader.GetServerInspectList()));
+        pLoader.Load_ServerListData(4, ".txt");
+        Assert.Equal(new[] { "Dev" }, Names(pLoader.GetServerInspectList()));
+        Assert.True(pLoader.IsServerListDataAlive(4, ".txt"));
+        pLoader.Load_ServerListData(5, ".txt");
+        Assert.Equal(new[] { "Qa" }, Names(pLoader.GetServerInspectList()));
+    }
+
+    [Fact]
     public void J5_KeepsStoreHashCodeList()
     {
         Write("AppStore_HashCodeListData.txt", "aaa;\nbbb;\nccc;\n");
