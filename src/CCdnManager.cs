@@ -14,7 +14,7 @@ public class CParse
 
     public string     strKey        = "-1";
 
-    public virtual void LoadValue( string stKeyDatar )
+    public virtual void LoadValue( string strKeyData )
     {
 
     }
@@ -69,9 +69,9 @@ public class CCdnFileLoader : CParse
     public string   StoreAddress;
     public string   LimitVerList;
 
-    public override void LoadValue(string stKeyDatar)
+    public override void LoadValue(string strKeyData)
     {
-        string[] strlistdata = stKeyDatar.Split(';');
+        string[] strlistdata = strKeyData.Split(';');
 
         int count = 0;
 
@@ -104,9 +104,9 @@ public class CServerInspectLoader : CParse
 
     public int      TagStateGroupID         = 0;
 
-    public override void LoadValue(string stKeyDatar)
+    public override void LoadValue(string strKeyData)
     {
-        string[] strlistdata = stKeyDatar.Split(';');
+        string[] strlistdata = strKeyData.Split(';');
         int count = 0;
 
         ServerGtc = int.Parse(GetCheckNoneString(strlistdata[count++]));
@@ -123,9 +123,9 @@ public class CHashCodeLoader : CParse
 {
     public string HashCode;
 
-    public override void LoadValue(string stKeyDatar)
+    public override void LoadValue(string strKeyData)
     {
-        string[] strlistdata = stKeyDatar.Split(';');
+        string[] strlistdata = strKeyData.Split(';');
 
         int count = 0;
 
@@ -651,9 +651,9 @@ public class CCdnManager
         m_lst_HashCodeListData.Add(pHashCodeData);
     }
 
-    private void Read_ListTable<T>(string strLine, List<T> dicData)  where T : CParse, new()
+    private void Read_ListTable<T>(string strText, List<T> lstData)  where T : CParse, new()
     {
-        TextAssetDataLoad(strLine);
+        TextAssetDataLoad(strText);
 
         foreach (string data in m_Key.Values)
         {
@@ -662,13 +662,13 @@ public class CCdnManager
 
             newData.SetKey(data);
 
-            dicData.Add(newData);
+            lstData.Add(newData);
         }
 
         DestroyKey();
     }
 
-    private void TextAssetDataLoad(string strLine)
+    private void TextAssetDataLoad(string strText)
     {
         m_strHeader = "";
         DestroyKey();
@@ -685,7 +685,7 @@ public class CCdnManager
             nStartCheckIndex = 1;
         }
         
-        string[] strlistdata = strLine.Split('\n');
+        string[] strlistdata = strText.Split('\n');
         if (strlistdata.Length < nStartCheckIndex)
         {
             return;
@@ -699,8 +699,8 @@ public class CCdnManager
             Console.Write("\n");
         }
 
-        string[] firstItemCount = strlistdata[nStartCheckIndex-1].Split(new char[] { ';', '\n' });
-        Console.Write("필드 내용 : ItemIDDataField[0].Length = " + firstItemCount[0].Length);
+        string[] firstItemField = strlistdata[nStartCheckIndex-1].Split(new char[] { ';', '\n' });
+        Console.Write("필드 내용 : ItemIDDataField[0].Length = " + firstItemField[0].Length);
         Console.Write("\n");
         Console.Write("시작 인덱스 : nStartCheckIndex = " + nStartCheckIndex);
         Console.Write("\n");
@@ -708,33 +708,33 @@ public class CCdnManager
         Console.Write("\n");
         if (strlistdata.Length <=1)
         {
-            Console.Write("첫번재 줄의 내용이 존재하지 않는다 : ItemIDDataField[0] = " + firstItemCount[0]);
+            Console.Write("첫번재 줄의 내용이 존재하지 않는다 : ItemIDDataField[0] = " + firstItemField[0]);
             Console.Write("\n");
             return;
         }
         
-        int SkipCount = 0;
+        int nKeyIndex = 0;
         for (int i = nStartCheckIndex-1; i < strlistdata.Length; i++)
         {
             string[] DataList = strlistdata[i].Split(';');
-            string strLine2 = "";
-            if (firstItemCount.Length == DataList.Length)
+            string strLine = "";
+            if (firstItemField.Length == DataList.Length)
             {
                 for (int j = 0; j < DataList.Length; j++)
                 {
-                    string strLine3 = DataList[j];
+                    string strField = DataList[j];
 
-                    strLine3 = strLine3.Trim();
-                    strLine2 += strLine3.Replace("\r","");
+                    strField = strField.Trim();
+                    strLine += strField.Replace("\r","");
 
                     if (j + 1 < DataList.Length)
                     {
-                        strLine2 += ";";
+                        strLine += ";";
                     }
                     else
                     {
-                        int nNum = SkipCount++;
-                        m_Key[nNum] = strLine2;
+                        int nNum = nKeyIndex++;
+                        m_Key[nNum] = strLine;
                     }
                 }
             }
