@@ -97,7 +97,7 @@ public class CServerInspectLoader : CParse
     public int      ServerGtc               = 0;
     public int      TextName                = 0;
     public string   ServerName;
-    public eDataDownLoadAddressType ServerType = 0;
+    public eDataDownLoadAddressType ServerType = eDataDownLoadAddressType.NONE;
     public string   ServerUrl;
     public bool     ServerShow              = false;
     public bool     Inspection              = false;
@@ -298,12 +298,11 @@ public class CCdnManager
 
     public void Load_HashCodeListData(int nStore)
     {
-        string strStoreFileName = "";
-        strStoreFileName = GetHashCodeListFileName(nStore, ".txt");
+        string strStoreFileName = GetHashCodeListFileName(nStore, ".txt");
 
         Console.Write("Load_ServerListData()::strStoreFileName = " + strStoreFileName + "\n");
 
-        if (System.IO.File.Exists(strStoreFileName) == false)
+        if (File.Exists(strStoreFileName) == false)
         {
             Console.Write("파일이 없다 = " + strStoreFileName + "\n");
             return;
@@ -591,8 +590,7 @@ public class CCdnManager
         {
             return null;
         }
-        CCdnFileLoader ToCdnData = m_lst_CdnFileData[nKey];
-        return ToCdnData;
+        return m_lst_CdnFileData[nKey];
     }
     public CServerInspectLoader Get_ServerInspectTable(int nKey)
     {
@@ -733,8 +731,7 @@ public class CCdnManager
                     }
                     else
                     {
-                        int nNum = nKeyIndex++;
-                        m_Key[nNum] = strLine;
+                        m_Key[nKeyIndex++] = strLine;
                     }
                 }
             }
