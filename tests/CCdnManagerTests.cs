@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
-public class JobTests : DataFilesFolder
+public class CCdnManagerTests : DataFilesFolder
 {
     private const string Header = "Index;VerMain;VerMid;VerLow;ServerCheckState;CheckTimeStarttHour;CheckTimeStartMinitue;CheckTimeEndHour;CheckTimeEndMinitue;Msg;StoreAddress;LimitVerList;";
 
@@ -18,7 +18,7 @@ public class JobTests : DataFilesFolder
     }
 
     [Fact]
-    public void J1_ReadsStoreCdnConfig()
+    public void ReadsStoreCdnConfig()
     {
         Write("GoogleStore_CdnConfigFile.txt", Header + "\n7;1;2;3;1;4;30;6;15;점검 중;market://app;1.0.0,1.1.0;\n");
 
@@ -33,7 +33,7 @@ public class JobTests : DataFilesFolder
     }
 
     [Fact]
-    public void J2_WritesStoreCdnConfig_AndKeepsTheLoadedHeader()
+    public void WritesStoreCdnConfig_AndKeepsTheLoadedHeader()
     {
         CCdnFileLoader pNew = new CCdnFileLoader { Index = 2, VerMain = 3, VerMid = 4, VerLow = 5, CheckTimeEndHour = 23, Msg = "msg", StoreAddress = "addr", LimitVerList = "3.4.4" };
         m_Manager.InitHeader();
@@ -51,7 +51,7 @@ public class JobTests : DataFilesFolder
     }
 
     [Fact]
-    public void J3_ReadsServerList_AndLooksServersUp()
+    public void ReadsServerList_AndLooksServersUp()
     {
         Write("GoogleStore_ServerListData.txt", ServerList);
 
@@ -69,7 +69,7 @@ public class JobTests : DataFilesFolder
     }
 
     [Fact]
-    public void J4_ExportsEachStoreItsOwnServerList()
+    public void ExportsEachStoreItsOwnServerList()
     {
         Write("ServerListData.txt", ServerList);
         m_Manager.Load_ServerListData(-1, ".txt");
@@ -88,7 +88,7 @@ public class JobTests : DataFilesFolder
     }
 
     [Fact]
-    public void J5_KeepsStoreHashCodeList()
+    public void KeepsStoreHashCodeList()
     {
         Write("AppStore_HashCodeListData.txt", "aaa;\nbbb;\nccc;\n");
 
